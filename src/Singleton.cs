@@ -9,3 +9,13 @@ public class Singleton<T> where T : new()
     }
     public static T Get() { return SingletonCreator.instance; }
 }
+
+public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
+{
+    public static T Instance { get; private set; }
+
+    protected virtual void Awake()
+    {
+        Instance = this as T;
+    }
+}

@@ -14,6 +14,11 @@ namespace MoreMountains.Tools
 	}
 	
 	/// <summary>
+	/// The possible directions of a swipe
+	/// </summary>
+	public enum MMPossibleSwipeDirections { Up, Down, Left, Right }
+
+	/// <summary>
 	/// A structure encapsulating the properties of a swipe
 	/// </summary>
 	public struct MMSwipeEvent
