@@ -61,8 +61,10 @@ namespace UnityEngine
                 script.Message("Start");
             }
             Send("Update");
+            // A wait that ends within a tenth of a millisecond of this frame ends in it, so that float
+            // sums of frame lengths do not put it off by a frame.
             foreach (Job job in jobs.ToList())
-                if (job.due <= Time.time && jobs.Contains(job) && !job.owner.gameObject.destroyed && !job.Run())
+                if (job.due <= Time.time + 0.0001f && jobs.Contains(job) && !job.owner.gameObject.destroyed && !job.Run())
                     jobs.Remove(job);
             Send("LateUpdate");
 
