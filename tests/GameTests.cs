@@ -161,7 +161,7 @@ public class GameTests
         Assert.Equal("ND", game.FinalThText.text);
         Assert.Equal(3, PlayerPrefs.GetInt("LevelNo"));
 
-        Random.InitState(5);
+        Random.InitState(4);
         Program.Do("send GameManager Restart");
         Program.Run(0.1f);
         Assert.Equal(laid, Laid());
