@@ -39,6 +39,7 @@ public static class Program
             catch (Exception e)
             {
                 Console.WriteLine("Cannot do that: " + e.Message);
+                Environment.ExitCode = 1;
             }
         }
     }

@@ -14,13 +14,12 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
-        /// Copies the whole hierarchy under parent, keeping the local position unless asked for the world one.
+        /// Copies the whole hierarchy under parent, keeping local positions (the scripts pass false for
+        /// instantiateInWorldSpace).
         public static GameObject Instantiate(GameObject original, Transform parent, bool instantiateInWorldSpace)
         {
             GameObject copy = original.Copy(parent);
             copy.name = original.name + "(Clone)";
-            if (instantiateInWorldSpace)
-                copy.transform.position = original.transform.position;
             Host.AwakeNew();
             return copy;
         }

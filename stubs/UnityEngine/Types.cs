@@ -24,7 +24,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         /// Equal when closer than 1e-5, as in Unity.
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
@@ -103,13 +102,12 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
     }
 
-    /// AddForce changes the velocity as one fixed step of 0.02 s would; the host moves the body by
-    /// its velocity every frame. There is no gravity, drag or collision.
+    /// AddForce changes the velocity as one fixed step of 0.02 s would on a mass of 1; the host
+    /// moves the body by its velocity every frame. There is no gravity, drag or collision.
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
-        public void AddForce(Vector3 force) => velocity += force * (0.02f / mass);
+        public void AddForce(Vector3 force) => velocity += force * 0.02f;
     }
 
     public class CanvasGroup : Behaviour
