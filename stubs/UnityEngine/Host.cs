@@ -64,14 +64,13 @@ namespace UnityEngine
             // A wait that ends within a tenth of a millisecond of this frame ends in it, so that float
             // sums of frame lengths do not put it off by a frame.
             foreach (Job job in jobs.ToList())
-                if (job.due <= Time.time + 0.0001f && jobs.Contains(job) && !job.owner.gameObject.destroyed && !job.Run())
+                if (job.due <= Time.time + 0.0001f && jobs.Contains(job) && !job.Run())
                     jobs.Remove(job);
             Send("LateUpdate");
 
             foreach (GameObject gone in destroyed.ToList())
                 gone.Remove();
             destroyed.Clear();
-            jobs.RemoveAll(j => j.owner.gameObject.destroyed);
             foreach (KeyCode key in Input.held.Keys.ToList())
                 if ((Input.held[key] -= seconds) <= 0.0001f)
                     Input.held.Remove(key);
@@ -95,7 +94,7 @@ namespace UnityEngine
         static void Send(string message)
         {
             foreach (MonoBehaviour script in Scripts())
-                if (script.enabled && script.started && script.gameObject.activeInHierarchy && !script.gameObject.destroyed)
+                if (script.enabled && script.started && script.gameObject.activeInHierarchy)
                     script.Message(message);
         }
 

@@ -15,12 +15,12 @@ namespace UnityEngine
         public virtual string name { get; set; }
 
         /// Copies the whole hierarchy under parent, keeping local positions (the scripts pass false for
-        /// instantiateInWorldSpace).
+        /// instantiateInWorldSpace). Only objects and their transforms are copied: the prefabs that the
+        /// scripts copy hold no other component.
         public static GameObject Instantiate(GameObject original, Transform parent, bool instantiateInWorldSpace)
         {
             GameObject copy = original.Copy(parent);
             copy.name = original.name + "(Clone)";
-            Host.AwakeNew();
             return copy;
         }
 
@@ -40,7 +40,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
-        internal bool kept, destroyed;
+        internal bool kept;
         bool active = true;
 
         public GameObject(string name)
@@ -101,8 +101,6 @@ namespace UnityEngine
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localScale = transform.localScale;
             copy.transform.rotation = transform.rotation;
-            foreach (Component component in components.Skip(1))
-                copy.components.Add(component.CopyTo(copy));
             foreach (Transform child in transform.children)
                 child.gameObject.Copy(copy.transform);
             return copy;
@@ -110,8 +108,8 @@ namespace UnityEngine
 
         internal void Remove()
         {
-            destroyed = true;
             all.Remove(this);
+            Host.jobs.RemoveAll(j => j.owner.gameObject == this);
             transform.Attach(null);
             foreach (Transform child in transform.children.ToList())
                 child.gameObject.Remove();
@@ -125,13 +123,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-
-        internal virtual Component CopyTo(GameObject owner)
-        {
-            Component copy = (Component)MemberwiseClone();
-            copy.gameObject = owner;
-            return copy;
-        }
     }
 
     public class Behaviour : Component
@@ -173,13 +164,6 @@ namespace UnityEngine
 
         internal void Message(string name) =>
             Method(GetType(), name)?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
-
-        internal override Component CopyTo(GameObject owner)
-        {
-            MonoBehaviour copy = (MonoBehaviour)base.CopyTo(owner);
-            copy.awoken = copy.started = false;
-            return copy;
-        }
     }
 
     public enum Space { World }

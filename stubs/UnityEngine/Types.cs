@@ -72,7 +72,7 @@ namespace UnityEngine
     /// Keeps the parameters it is given so that they can be read back; nothing is animated.
     public class Animator : Behaviour
     {
-        Dictionary<string, object> parameters = new Dictionary<string, object>();
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public int playedState = -1;
 
         public void SetFloat(string name, float value) => parameters[name] = value;
@@ -86,13 +86,6 @@ namespace UnityEngine
         {
             parameters.Clear();
             playedState = -1;
-        }
-
-        internal override Component CopyTo(GameObject owner)
-        {
-            Animator copy = (Animator)base.CopyTo(owner);
-            copy.parameters = new Dictionary<string, object>(parameters);
-            return copy;
         }
     }
 
