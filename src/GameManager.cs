@@ -142,7 +142,7 @@ public class GameManager : MonoBehaviour
 
             }
 
-            if (PlayerPrefs.GetInt("LevelNo") >=10)
+            if (PlayerPrefs.GetInt("LevelNo") >10)
             {
                 int random3 = UnityEngine.Random.Range(2, Patterns.Length);
                 patternNum.Add(random3);
@@ -265,6 +265,7 @@ public class GameManager : MonoBehaviour
             for (int i = 0; i < distance.Count; i++)
             {
                 int index = tempdistance.IndexOf(distance[i]);
+                tempdistance[index] = -1;                  //taken, so a runner at the same distance gets its own place
                 int finalindex =(i+1)+PositionsLost;
                
                 if (TotalPlayer[index].transform.name == "Player")

@@ -83,7 +83,7 @@ public class LevelCompleteShopManager : MonoBehaviour
                 {
                     BestTrail.SetActive(true);
                     BestSkin.SetActive(false);
-                    BestTrail.GetComponent<Image>().sprite = trais[PlayerPrefs.GetInt("UnlockedTr")+1];
+                    BestTrail.GetComponent<Image>().sprite = trais[Mathf.Min(PlayerPrefs.GetInt("UnlockedTr")+1, trais.Length - 1)];
 
                 }
                 else
@@ -106,7 +106,7 @@ public class LevelCompleteShopManager : MonoBehaviour
                 Invoke("OnCH", .5f);
                 PlayerPrefs.SetFloat("BestR", PlayerPrefs.GetFloat("BestR")+1);
 
-                PlayerPrefs.SetInt("UnlockedCH",PlayerPrefs.GetInt("UnlockedCH") + 1);
+                PlayerPrefs.SetInt("UnlockedCH",Mathf.Min(PlayerPrefs.GetInt("UnlockedCH") + 1, players.Length - 1));
                 Buttons[num].transform.GetChild(0).GetComponent<Animator>().SetBool("unlock", true);
 
             }
@@ -115,17 +115,18 @@ public class LevelCompleteShopManager : MonoBehaviour
                 Invoke("OnTrail", .5f);
                 PlayerPrefs.SetFloat("BestR", PlayerPrefs.GetFloat("BestR") + 1);
 
-                PlayerPrefs.SetInt("UnlockedTr", PlayerPrefs.GetInt("UnlockedTr") + 1);
+                PlayerPrefs.SetInt("UnlockedTr", Mathf.Min(PlayerPrefs.GetInt("UnlockedTr") + 1, trais.Length - 1));
                 Buttons[num].transform.GetChild(0).GetComponent<Animator>().SetBool("unlock", true);
 
             }
             else
             {
                 numb = num;
-                StartCoroutine(OnCoin());
+                StartCoroutine(OnCoin(num));
                 Buttons[num].transform.GetChild(0).GetComponent<Animator>().SetBool("unlock", true);
                 PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + int.Parse(Buttons[num].transform.GetChild(1).GetChild(0).gameObject.GetComponent<Text>().text));
             }
+            Buttons[num].GetComponent<Button>().interactable = false;
             KeysLeft--;
             keys[KeysLeft].SetActive(false);
             if (KeysLeft==0 && get3xCount <2)
@@ -153,7 +154,7 @@ public class LevelCompleteShopManager : MonoBehaviour
     }
     int numb;
     int get3xCount;
-    IEnumerator OnCoin()
+    IEnumerator OnCoin(int numb)
     {
         Debug.Log(0.ToString() +" "+ numb.ToString()+" "+characterNum.ToString());
       

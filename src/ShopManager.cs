@@ -24,7 +24,7 @@ public class ShopManager : MonoBehaviour
             if(i <= PlayerPrefs.GetInt("UnlockedCH"))
             {
                 Buttons[i].GetComponent<Button>().interactable = true;
-                Buttons[i].GetComponent<Button>().image.color = new Color(0, 61f, 0, 255);
+                Buttons[i].GetComponent<Button>().image.color = new Color(0, 61f / 255, 0, 1);
             }
             else
             {
@@ -38,7 +38,7 @@ public class ShopManager : MonoBehaviour
             if (i <= PlayerPrefs.GetInt("UnlockedTr"))
             {
                 TrailsButtons[i].GetComponent<Button>().interactable = true;
-                TrailsButtons[i].GetComponent<Button>().image.color = new Color(0, 61f, 0, 255);
+                TrailsButtons[i].GetComponent<Button>().image.color = new Color(0, 61f / 255, 0, 1);
             }
             else
             {

@@ -83,8 +83,8 @@ public class GameTests
 
         game = Load(10);
         Assert.Equal("10", Text("StageText"));
-        Assert.Equal(3, Laid().Length);
-        Assert.Equal(60, game.FinishLine.transform.position.z);
+        Assert.Equal(2, Laid().Length);
+        Assert.Equal(40, game.FinishLine.transform.position.z);
     }
 
     [Fact]
@@ -188,23 +188,24 @@ public class GameTests
         Assert.True(room.subShopPanel.activeSelf);
         Assert.Equal(1, Time.timeScale);
         int[] coinChests = Enumerable.Range(0, 9).Where(i => i != Private<int>(room, "characterNum") && i != Private<int>(room, "trailNum")).ToArray();
-        int coins = int.Parse(room.Buttons[coinChests[0]].transform.GetChild(1).GetChild(0).GetComponent<Text>().text);
+        int coins = coinChests.Take(2).Sum(i => int.Parse(room.Buttons[i].transform.GetChild(1).GetChild(0).GetComponent<Text>().text));
         Program.Do("send LevelCompleteShopManager SelectButton " + coinChests[0]);
+        Assert.False(room.Buttons[coinChests[0]].GetComponent<Button>().interactable);
+        Program.Do("send LevelCompleteShopManager SelectButton " + coinChests[1]);
         Program.Run(1.5f);
         Assert.Equal(10 + coins, PlayerPrefs.GetInt("Coins"));
         Assert.Equal((10 + coins).ToString(), room.Coinstext.text);
-        Assert.True(room.Buttons[coinChests[0]].transform.GetChild(1).gameObject.activeSelf);
-        Assert.False(room.Buttons[coinChests[0]].GetComponent<Button>().interactable);
+        Assert.All(coinChests.Take(2), i => Assert.True(room.Buttons[i].transform.GetChild(1).gameObject.activeSelf && !room.Buttons[i].GetComponent<Button>().interactable));
         Assert.False(room.keys[2].activeSelf);
 
         for (int round = 0; round < 3; round++)
         {
             while (room.keys[0].activeSelf)
             {
-                Program.Do("send LevelCompleteShopManager SelectButton " + coinChests[1]);
+                Program.Do("send LevelCompleteShopManager SelectButton " + coinChests[2]);
             }
             int before = PlayerPrefs.GetInt("Coins");
-            Program.Do("send LevelCompleteShopManager SelectButton " + coinChests[2]);
+            Program.Do("send LevelCompleteShopManager SelectButton " + coinChests[3]);
             Assert.Equal(before, PlayerPrefs.GetInt("Coins"));
             Assert.Equal(round < 2, room.Get3xButton.activeSelf);
             Assert.Equal(round == 2, room.chooseText.activeSelf);
@@ -224,9 +225,9 @@ public class GameTests
     [Fact]
     public void ChestRoomBestPrizeIsTheSkinOrTheTrailBySavedBestR()
     {
-        foreach (bool trail in new[] { false, true })
+        foreach ((bool trail, int unlocked) in new[] { (false, 1), (true, 1), (false, 3), (true, 3) })
         {
-            Load(2, ("UnlockedCH", 1), ("UnlockedTr", 1));
+            Load(2, ("UnlockedCH", unlocked), ("UnlockedTr", unlocked));
             PlayerPrefs.SetFloat("BestR", trail ? 1 : 0);
             Program.Do("load 1");
             Program.Do("send LevelCompleteShopManager GetInstanLoot");
@@ -237,12 +238,13 @@ public class GameTests
             Assert.Equal(!trail, room.BestSkin.activeSelf);
             int chest = Private<int>(room, trail ? "trailNum" : "characterNum");
             Program.Do("send LevelCompleteShopManager SelectButton " + chest);
+            Assert.False(room.Buttons[chest].GetComponent<Button>().interactable);
             Program.Run(0.6f);
-            Assert.Equal(trail ? 1 : 2, PlayerPrefs.GetInt("UnlockedCH"));
-            Assert.Equal(trail ? 2 : 1, PlayerPrefs.GetInt("UnlockedTr"));
+            Assert.Equal(trail ? unlocked : System.Math.Min(unlocked + 1, 3), PlayerPrefs.GetInt("UnlockedCH"));
+            Assert.Equal(trail ? System.Math.Min(unlocked + 1, 3) : unlocked, PlayerPrefs.GetInt("UnlockedTr"));
             Assert.Equal(trail ? 2 : 1, PlayerPrefs.GetFloat("BestR"));
             Assert.True(room.Buttons[chest].transform.GetChild(trail ? 3 : 2).gameObject.activeSelf);
-            Assert.False(room.Buttons[chest].GetComponent<Button>().interactable);
+            Program.Do("load 1");
         }
     }
 

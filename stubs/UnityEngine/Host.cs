@@ -195,6 +195,11 @@ namespace UnityEngine
         public static void InitState(int seed) => generator = new System.Random(seed);
     }
 
+    public static class Mathf
+    {
+        public static int Min(int a, int b) => Math.Min(a, b);
+    }
+
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
