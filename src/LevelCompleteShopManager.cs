@@ -121,7 +121,6 @@ public class LevelCompleteShopManager : MonoBehaviour
             }
             else
             {
-                numb = num;
                 StartCoroutine(OnCoin(num));
                 Buttons[num].transform.GetChild(0).GetComponent<Animator>().SetBool("unlock", true);
                 PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + int.Parse(Buttons[num].transform.GetChild(1).GetChild(0).gameObject.GetComponent<Text>().text));
@@ -152,7 +151,6 @@ public class LevelCompleteShopManager : MonoBehaviour
         Buttons[characterNum].transform.GetChild(2).gameObject.SetActive(true);
         Buttons[characterNum].GetComponent<Button>().interactable = false;
     }
-    int numb;
     int get3xCount;
     IEnumerator OnCoin(int numb)
     {

@@ -73,20 +73,15 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public int playedState = -1;
 
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) ? (float)v : 0;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
-        public void Play(int stateNameHash) => playedState = stateNameHash;
+        public void Play(int stateNameHash) { }
 
-        public void Rebind()
-        {
-            parameters.Clear();
-            playedState = -1;
-        }
+        public void Rebind() => parameters.Clear();
     }
 
     public class ParticleSystem : Component
