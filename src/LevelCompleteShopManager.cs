@@ -154,12 +154,10 @@ public class LevelCompleteShopManager : MonoBehaviour
     int get3xCount;
     IEnumerator OnCoin(int numb)
     {
-        Debug.Log(0.ToString() +" "+ numb.ToString()+" "+characterNum.ToString());
+        Debug.Log(0 + " " + numb + " " + characterNum);
       
             yield return new WaitForSeconds(.5f);
         Coinstext.text = PlayerPrefs.GetInt("Coins").ToString();
-        Buttons[numb].transform.GetChild(1).gameObject.SetActive(true);
-        Buttons[numb].transform.GetChild(1).gameObject.SetActive(true);
         Buttons[numb].transform.GetChild(1).gameObject.SetActive(true);
         Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().Rebind();
         Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().enabled = true;
@@ -170,8 +168,6 @@ public class LevelCompleteShopManager : MonoBehaviour
         if (Buttons[numb].transform.GetChild(1).gameObject.GetComponent<CanvasGroup>().alpha == 0)
         {
             Coinstext.text = PlayerPrefs.GetInt("Coins").ToString();
-            Buttons[numb].transform.GetChild(1).gameObject.SetActive(true);
-            Buttons[numb].transform.GetChild(1).gameObject.SetActive(true);
             Buttons[numb].transform.GetChild(1).gameObject.SetActive(true);
             Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().Rebind();
             Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().enabled = true;
@@ -240,7 +236,6 @@ public class LevelCompleteShopManager : MonoBehaviour
             PlayerPrefs.SetInt("Keys", 0);
             Time.timeScale = 1;
             subShopPanel.SetActive(true);
-            int ok = Random.Range(0, 2);
         }
         else
         {
