@@ -58,8 +58,8 @@ public class ShopManager : MonoBehaviour
 
         // One copy of the bracelet goes on each hand. "Selectedbrec" indexes Breclets and defaults
         // to 0.
-        Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, lefthand.transform, false);
-        Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, righthand.transform, false);
+        Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], lefthand.transform, false);
+        Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], righthand.transform, false);
     }
 
     void Update()
@@ -88,8 +88,8 @@ public class ShopManager : MonoBehaviour
         
         if (lefthand.transform.childCount == 0)
         {
-            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, lefthand.transform, false);
-            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, righthand.transform, false);
+            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], lefthand.transform, false);
+            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], righthand.transform, false);
         }
 
         else
@@ -98,8 +98,8 @@ public class ShopManager : MonoBehaviour
             // childCount for the rest of this call.
             Destroy(lefthand.transform.GetChild(0).gameObject);
             Destroy(righthand.transform.GetChild(0).gameObject);
-            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, lefthand.transform, false);
-            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, righthand.transform, false);
+            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], lefthand.transform, false);
+            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], righthand.transform, false);
         }
     }
 
@@ -114,16 +114,16 @@ public class ShopManager : MonoBehaviour
         
         if (lefthand.transform.childCount == 0)
         {
-            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, lefthand.transform, false);
-            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, righthand.transform, false);
+            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], lefthand.transform, false);
+            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], righthand.transform, false);
         }
 
         else
         {
             Destroy(lefthand.transform.GetChild(0).gameObject);
             Destroy(righthand.transform.GetChild(0).gameObject);
-            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, lefthand.transform, false);
-            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")].gameObject, righthand.transform, false);
+            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], lefthand.transform, false);
+            Instantiate(Breclets[PlayerPrefs.GetInt("Selectedbrec")], righthand.transform, false);
         }
     }
 

@@ -12,12 +12,12 @@ namespace Ralneto
 
             if (Screen.height > Screen.width)
             {
-                aspectRatio = (float)Screen.height / (float)Screen.width;
+                aspectRatio = (float)Screen.height / Screen.width;
             }
 
             else
             {
-                aspectRatio = (float)Screen.width / (float)Screen.height;
+                aspectRatio = (float)Screen.width / Screen.height;
             }
            
             // Below 1.75 the scaler matches height; longer screens blend width and height equally.
