@@ -80,7 +80,7 @@ public class GameManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("LevelNo", 1);
             GameObject Pattern11 = Instantiate(Patterns[0], PatternPosition.transform, false);
-            FinishLine.transform.position = Pattern11.transform.Find("END").gameObject.transform.position;
+            FinishLine.transform.position = Pattern11.transform.Find("END").position;
             FinishLineBuildings.transform.position = FinishLine.transform.position;
            Enemies.SetActive(false);
             ChasedEnemy.SetActive(false);
@@ -90,7 +90,7 @@ public class GameManager : MonoBehaviour
             Enemies.SetActive(false);
             ChasedEnemy.SetActive(false);
             GameObject Pattern12 = Instantiate(Patterns[1], PatternPosition.transform, false);
-            FinishLine.transform.position = Pattern12.transform.Find("END").gameObject.transform.position;
+            FinishLine.transform.position = Pattern12.transform.Find("END").position;
             FinishLineBuildings.transform.position = FinishLine.transform.position;
 
         }
@@ -138,7 +138,7 @@ public class GameManager : MonoBehaviour
             {
                 int random2 = UnityEngine.Random.Range(2, Patterns.Length);
                 patternNum.Add(random2);
-                pattern1 = Instantiate(Patterns[random2], pattern1.transform.Find("END").gameObject.transform, false);     //set position of the platform relative to the last one
+                pattern1 = Instantiate(Patterns[random2], pattern1.transform.Find("END"), false);     //set position of the platform relative to the last one
 
             }
 
@@ -146,13 +146,13 @@ public class GameManager : MonoBehaviour
             {
                 int random3 = UnityEngine.Random.Range(2, Patterns.Length);
                 patternNum.Add(random3);
-                pattern1 = Instantiate(Patterns[random3], pattern1.transform.Find("END").gameObject.transform, false);     //set position of the platform relative to the last one
+                pattern1 = Instantiate(Patterns[random3], pattern1.transform.Find("END"), false);     //set position of the platform relative to the last one
 
             }
 
             LastPattern = pattern1;                       //last pattern
 
-            FinishLine.transform.position = pattern1.transform.Find("END").gameObject.transform.position;   //set the finish line in the position of the last platform
+            FinishLine.transform.position = pattern1.transform.Find("END").position;   //set the finish line in the position of the last platform
 
             FinishLineBuildings.transform.position = FinishLine.transform.position;
 
@@ -170,15 +170,15 @@ public class GameManager : MonoBehaviour
                 }
                 else if (j==1)
                 {
-                    pattern = Instantiate(Patterns[patternNum[j]], pattern.transform.Find("END").transform, false);         //the rest in the parents positions with the next relation(must use another instantiate)
+                    pattern = Instantiate(Patterns[patternNum[j]], pattern.transform.Find("END"), false);         //the rest in the parents positions with the next relation(must use another instantiate)
                 }
                 else
                 {
-                    pattern = Instantiate(Patterns[patternNum[j]], pattern.transform.Find("END").transform, false);         //the rest in the parents positions with the next relation(must use another instantiate)
+                    pattern = Instantiate(Patterns[patternNum[j]], pattern.transform.Find("END"), false);         //the rest in the parents positions with the next relation(must use another instantiate)
 
                 }
             }
-            FinishLine.transform.position = pattern.transform.Find("END").gameObject.transform.position;
+            FinishLine.transform.position = pattern.transform.Find("END").position;
             FinishLineBuildings.transform.position = FinishLine.transform.position;
 
         }
@@ -196,9 +196,9 @@ public class GameManager : MonoBehaviour
         {
             for (int i = 0; i < enemies.Length; i++)
             {
-                enemies[i].GetComponent<Enemy>().enabled = false;
+                enemies[i].enabled = false;
             }
-            player.GetComponent<Player>().enabled = false;
+            player.enabled = false;
          
 
         }
@@ -206,12 +206,12 @@ public class GameManager : MonoBehaviour
         {
             for (int i = 0; i < enemies.Length; i++)
             {
-                enemies[i].GetComponent<Enemy>().enabled = true;
+                enemies[i].enabled = true;
 
                 enemies[i].transform.GetChild(0).GetChild(1).GetComponent<Animator>().SetFloat("Move", 2);
             }
             
-            player.GetComponent<Player>().enabled = true;
+            player.enabled = true;
 
             player.transform.GetChild(0).GetChild(1).GetComponent<Animator>().SetFloat("Move", 2);
 
@@ -227,8 +227,8 @@ public class GameManager : MonoBehaviour
 
             for (int i = 0; i < ChasedEnemies.transform.childCount; i++)
             {
-                ChasedEnemies.transform.GetChild(i).transform.position = Blocks.transform.GetChild(i).GetChild(0).transform.position;              //the chased enemies positins faced to the player
-                ChasedEnemies.transform.GetChild(i).transform.position = new Vector3(ChasedEnemies.transform.GetChild(i).transform.position.x, ChasedEnemies.transform.GetChild(i).transform.position.y - 2, ChasedEnemies.transform.GetChild(i).transform.position.z);
+                ChasedEnemies.transform.GetChild(i).position = Blocks.transform.GetChild(i).GetChild(0).position;              //the chased enemies positins faced to the player
+                ChasedEnemies.transform.GetChild(i).position = new Vector3(ChasedEnemies.transform.GetChild(i).position.x, ChasedEnemies.transform.GetChild(i).position.y - 2, ChasedEnemies.transform.GetChild(i).position.z);
                 ChasedEnemies.transform.GetChild(i).gameObject.SetActive(true);
             }
         }
@@ -237,7 +237,7 @@ public class GameManager : MonoBehaviour
     {
         foreach (var ch in FindObjectsOfType<Enemy>())         ///for the names
         {
-            ch.gameObject.transform.GetChild(2).GetChild(1).gameObject.GetComponent<Text>().text = names[Random.Range(0, names.Length)];
+            ch.transform.GetChild(2).GetChild(1).GetComponent<Text>().text = names[Random.Range(0, names.Length)];
 
         }
     }
@@ -295,25 +295,25 @@ public class GameManager : MonoBehaviour
             }
             else
                 {
-                    TotalPlayer[index].transform.GetChild(2).GetChild(0).gameObject.GetComponent<Text>().text =finalindex.ToString();
+                    TotalPlayer[index].transform.GetChild(2).GetChild(0).GetComponent<Text>().text =finalindex.ToString();
                 if (finalindex == 1)
                 {
-                    TotalPlayer[index].transform.GetChild(2).GetChild(0).gameObject.GetComponent<Text>().text = TotalPlayer[index].transform.GetChild(2).GetChild(0).gameObject.GetComponent<Text>().text + " ST";
+                    TotalPlayer[index].transform.GetChild(2).GetChild(0).GetComponent<Text>().text = TotalPlayer[index].transform.GetChild(2).GetChild(0).GetComponent<Text>().text + " ST";
                     TotalPlayer[index].transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
                 }
                 else if (finalindex == 2)
                 {
-                    TotalPlayer[index].transform.GetChild(2).GetChild(0).gameObject.GetComponent<Text>().text = TotalPlayer[index].transform.GetChild(2).GetChild(0).gameObject.GetComponent<Text>().text + " ND";
+                    TotalPlayer[index].transform.GetChild(2).GetChild(0).GetComponent<Text>().text = TotalPlayer[index].transform.GetChild(2).GetChild(0).GetComponent<Text>().text + " ND";
                     TotalPlayer[index].transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
                 }
                 else if (finalindex == 3)
                 {
-                    TotalPlayer[index].transform.GetChild(2).GetChild(0).gameObject.GetComponent<Text>().text = TotalPlayer[index].transform.GetChild(2).GetChild(0).gameObject.GetComponent<Text>().text + " RD";
+                    TotalPlayer[index].transform.GetChild(2).GetChild(0).GetComponent<Text>().text = TotalPlayer[index].transform.GetChild(2).GetChild(0).GetComponent<Text>().text + " RD";
                     TotalPlayer[index].transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
                 }
                 else
                 {
-                    TotalPlayer[index].transform.GetChild(2).GetChild(0).gameObject.GetComponent<Text>().text = TotalPlayer[index].transform.GetChild(2).GetChild(0).gameObject.GetComponent<Text>().text + " TH";
+                    TotalPlayer[index].transform.GetChild(2).GetChild(0).GetComponent<Text>().text = TotalPlayer[index].transform.GetChild(2).GetChild(0).GetComponent<Text>().text + " TH";
                     TotalPlayer[index].transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
                 }
             }
@@ -330,7 +330,7 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 0;                          //time 0
         Camera.main.transform.parent.GetComponent<CameraFollow>().enabled = false;                   //turn off cameraFollow
 
-        Camera.main.transform.parent.transform.position = new Vector3(player.transform.position.x + 1.7f, player.transform.position.y - 4, Camera.main.transform.parent.transform.position.z);   //set position for the cemera
+        Camera.main.transform.parent.position = new Vector3(player.transform.position.x + 1.7f, player.transform.position.y - 4, Camera.main.transform.parent.position.z);   //set position for the cemera
 
         Camera.main.transform.parent.GetComponent<Animator>().enabled = true;        //turn on camera animation
 
