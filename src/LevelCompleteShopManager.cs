@@ -123,7 +123,7 @@ public class LevelCompleteShopManager : MonoBehaviour
             {
                 StartCoroutine(OnCoin(num));
                 Buttons[num].transform.GetChild(0).GetComponent<Animator>().SetBool("unlock", true);
-                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + int.Parse(Buttons[num].transform.GetChild(1).GetChild(0).gameObject.GetComponent<Text>().text));
+                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + int.Parse(Buttons[num].transform.GetChild(1).GetChild(0).GetComponent<Text>().text));
             }
             Buttons[num].GetComponent<Button>().interactable = false;
             KeysLeft--;
@@ -141,7 +141,7 @@ public class LevelCompleteShopManager : MonoBehaviour
     void OnTrail()
     {
         Buttons[trailNum].transform.GetChild(3).gameObject.SetActive(true);
-        Buttons[trailNum].transform.GetChild(3).gameObject.GetComponent<Image>().sprite = trais[PlayerPrefs.GetInt("UnlockedTr")];
+        Buttons[trailNum].transform.GetChild(3).GetComponent<Image>().sprite = trais[PlayerPrefs.GetInt("UnlockedTr")];
 
         Buttons[trailNum].transform.GetChild(3).GetComponent<Animator>().SetBool("unlock", true);
         Buttons[trailNum].GetComponent<Button>().interactable = false;
@@ -159,19 +159,19 @@ public class LevelCompleteShopManager : MonoBehaviour
             yield return new WaitForSeconds(.5f);
         Coinstext.text = PlayerPrefs.GetInt("Coins").ToString();
         Buttons[numb].transform.GetChild(1).gameObject.SetActive(true);
-        Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().Rebind();
-        Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().enabled = true;
-        Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().Play(0);
+        Buttons[numb].transform.GetChild(1).GetComponent<Animator>().Rebind();
+        Buttons[numb].transform.GetChild(1).GetComponent<Animator>().enabled = true;
+        Buttons[numb].transform.GetChild(1).GetComponent<Animator>().Play(0);
         Buttons[numb].GetComponent<Button>().interactable = false;
 
         yield return new WaitForSeconds(.7f);
-        if (Buttons[numb].transform.GetChild(1).gameObject.GetComponent<CanvasGroup>().alpha == 0)
+        if (Buttons[numb].transform.GetChild(1).GetComponent<CanvasGroup>().alpha == 0)
         {
             Coinstext.text = PlayerPrefs.GetInt("Coins").ToString();
             Buttons[numb].transform.GetChild(1).gameObject.SetActive(true);
-            Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().Rebind();
-            Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().enabled = true;
-            Buttons[numb].transform.GetChild(1).gameObject.GetComponent<Animator>().Play(0);
+            Buttons[numb].transform.GetChild(1).GetComponent<Animator>().Rebind();
+            Buttons[numb].transform.GetChild(1).GetComponent<Animator>().enabled = true;
+            Buttons[numb].transform.GetChild(1).GetComponent<Animator>().Play(0);
             Buttons[numb].GetComponent<Button>().interactable = false;
         }
 
